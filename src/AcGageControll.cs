@@ -301,12 +301,13 @@ public class AcGageControll : MonoBehaviour
 		AddState(ECHENGE_PARAM_STATE.GET_GOSSIP);
 	}
 	
-	/// <summary>
-	/// Does nothing.
-	/// </summary>
+	///<summary>DEBUG用.ゴシップゲージを空に戻す</summary>
 	public void DebugGageReset()
 	{
-		
+		gageParam = 0;
+		pastGageParam = 0;
+		isChangeParam = false;
+		eModeState = EMODE_STATE.ADD_MODE;
 	}
 #endregion
 }
