@@ -5,8 +5,8 @@ using UnityEngine;
 
 /// <summary>
 /// The start: plays the engine's part for the search screen. Arguments: the map id (1 to 30), then
-/// optionally "toshiden ID" and "fukitu", as the map screen would set them. Commands on standard
-/// input: wait SECONDS, tap NAME, pause, resume, show, quit.
+/// optionally what the screens before leave: "toshiden ID", "fukitu", "production", "caught ID".
+/// Commands on standard input: wait SECONDS, tap NAME, pause, resume, show, quit.
 /// </summary>
 public static class Program
 {
@@ -17,7 +17,7 @@ public static class Program
 		int mapId;
 		if (args.Length < 1 || !int.TryParse(args[0], out mapId) || mapId < 1 || mapId > 30)
 		{
-			Console.Error.WriteLine("usage: Example MAP_ID(1-30) [toshiden ID] [fukitu]");
+			Console.Error.WriteLine("usage: Example MAP_ID(1-30) [toshiden ID] [fukitu] [production] [caught ID]");
 			return 2;
 		}
 		EngineHost.Reset(0);
@@ -33,6 +33,15 @@ public static class Program
 			else if (args[i] == "fukitu")
 			{
 				MainStatus.fukituModeFl = true;
+			}
+			else if (args[i] == "production")
+			{
+				MainStatus.productionActive = true;
+			}
+			else if (args[i] == "caught" && i + 1 < args.Length)
+			{
+				MainStatus.isToshidenEnd = true;
+				PlayerPrefs.SetInt(SaveData.toshidenGetCountKey + args[++i], 1);
 			}
 		}
 		SearchScene.Build();
@@ -102,10 +111,17 @@ public static class Program
 		{
 			caught.Append(i == 0 ? "" : ",").Append(PlayerPrefs.GetInt(SaveData.hanNekoGetCountKey + i));
 		}
+		StringBuilder hintStates = new StringBuilder();
+		for (int i = 0; i < MainStatus.hintDispList.GetLength(0); i++)
+		{
+			hintStates.Append(MainStatus.hintDispList[i, 1]);
+		}
 		Console.WriteLine(string.Format(CultureInfo.InvariantCulture,
-			"status map={0} branch={1} toshiden={2} fukitu={3} gauge={4:F1} saved={5:F1} caught={6} tier={7} hints={8} confirmed={9} notifications={10}",
-			MainStatus.mapID, MainStatus.mapBranchID, MainStatus.toshidenFl, MainStatus.fukituModeFl, MainStatus.fukituGauge,
-			PlayerPrefs.GetFloat(SaveData.fukituGaugeKey), caught, MainStatus.hanNekoUnlock, string.Join(",", MainStatus.hitObjList),
+			"status map={0} branch={1} toshiden={2} fukitu={3} production={4} gauge={5:F1} saved={6:F1} caught={7} tier={8}"
+			+ " hints={9} hintStates={10} hintConfirm={11} mapsConfirmed={12} notifications={13}",
+			MainStatus.mapID, MainStatus.mapBranchID, MainStatus.toshidenFl, MainStatus.fukituModeFl, MainStatus.productionActive,
+			MainStatus.fukituGauge, PlayerPrefs.GetFloat(SaveData.fukituGaugeKey), caught, MainStatus.hanNekoUnlock,
+			string.Join(",", MainStatus.hitObjList), hintStates, string.Join(",", MainStatus.hintConfirmList),
 			MainStatus.mapConfirmList.FindAll(c => c.IsConfirm).Count, NotificationServices.scheduledLocalNotifications.Length));
 		Console.WriteLine("----");
 	}
