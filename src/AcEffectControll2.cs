@@ -24,10 +24,8 @@ public class AcEffectControll2 : MonoBehaviour {
 	///<summary>スケールが0から1になる間が増加、1～0が減少</summary>
 	private DURATION_TYPE	eDurationType;
 	
-	/// <summary>
-	/// Static, so all instances share one counter and every FadeIn call from any of them counts.
-	/// </summary>
-	private static int increaseCount = 0;
+	///<summary>増加中にFadeInが呼ばれた回数</summary>
+	private int increaseCount = 0;
 	
 	// Use this for initialization
 	void Start () {
@@ -94,7 +92,6 @@ public class AcEffectControll2 : MonoBehaviour {
 			else if(eDurationType == DURATION_TYPE.DECREASE)
 			{
 				eDurationType = DURATION_TYPE.INCREASE;
-				// Resetting the counter here also affects every other instance's rising phase.
 				increaseCount = 0;
 			}
 		}

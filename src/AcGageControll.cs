@@ -298,7 +298,7 @@ public class AcGageControll : MonoBehaviour
 	///<summary>DEBUG用.ゴシップゲージが溜まる</summary>
 	public void DebugAddGage()
 	{
-		AddState(ECHENGE_PARAM_STATE.GET_GOSSIP);
+		AddState(ECHENGE_PARAM_STATE.GET_EVENT);
 	}
 	
 	///<summary>DEBUG用.ゴシップゲージを空に戻す</summary>

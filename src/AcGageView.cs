@@ -71,6 +71,8 @@ public class AcGageView : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
+		// GetState may end the change, so the flag is read before it
+		bool isChangeParam = AcGageControll.getInstance().IsChangeParam();
 		
 		//状態をみるゲージを表示上でも変える
 		switch(AcGageControll.getInstance().GetState())
@@ -97,7 +99,7 @@ public class AcGageView : MonoBehaviour {
 		
 		
 		//値を変更中だったら描画
-		if(AcGageControll.getInstance().IsChangeParam())
+		if(isChangeParam)
 		{
 			float param = AcGageControll.getInstance().getNowParam();
 			

@@ -16,7 +16,7 @@ public abstract class EngineTest
 
 	static EngineTest()
 	{
-		foreach (System.Type type in new[] { typeof(MainStatus), typeof(AcEffectControll2) })
+		foreach (System.Type type in new[] { typeof(MainStatus) })
 		{
 			foreach (FieldInfo field in type.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static))
 			{
