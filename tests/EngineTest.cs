@@ -16,12 +16,9 @@ public abstract class EngineTest
 
 	static EngineTest()
 	{
-		foreach (System.Type type in new[] { typeof(MainStatus) })
+		foreach (FieldInfo field in typeof(MainStatus).GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static))
 		{
-			foreach (FieldInfo field in type.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static))
-			{
-				atLaunch[field] = Copy(field.GetValue(null));
-			}
+			atLaunch[field] = Copy(field.GetValue(null));
 		}
 	}
 
