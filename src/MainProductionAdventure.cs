@@ -41,9 +41,7 @@ public class MainProductionAdventure : MonoBehaviour
         this.headerCameraCol = this.headerCameraObj.GetComponent<ColorCorrectionCurves>();
         if (MainStatus.toshidenFl)
         {
-            GameObject obj2 = GameObject.Find("NoiseCamera");
-            NoiseEffect component = obj2.GetComponent<NoiseEffect>();
-            component.enabled = true;
+            GameObject.Find("NoiseCamera").GetComponent<NoiseEffect>().enabled = true;
             this.SetMapConfirm();
         }
     }
@@ -103,22 +101,21 @@ public class MainProductionAdventure : MonoBehaviour
         // toshiden counts is above zero.
         if ((PlayerPrefs.GetInt(SaveData.firstAlbumKey) == 0) && MainStatus.isToshidenEnd)
         {
-            bool flag = false;
+            bool legendCaught = false;
             for (int i = 0; i < 30; i++)
             {
                 if (PlayerPrefs.GetInt(SaveData.toshidenGetCountKey + i) > 0)
                 {
-                    flag = true;
+                    legendCaught = true;
                     break;
                 }
             }
-            if (flag)
+            if (legendCaught)
             {
-                GameObject obj2 = (GameObject)UnityEngine.Object.Instantiate(this.hanNekoAlbumPrefab);
-                GameObject obj3 = GameObject.Find("TutorialPanel");
-                obj2.transform.parent = obj3.transform;
-                obj2.transform.localPosition = new Vector3(0f, 0f, 0f);
-                obj2.transform.localScale = new Vector3(1f, 1f, 1f);
+                GameObject albumObj = (GameObject)UnityEngine.Object.Instantiate(this.hanNekoAlbumPrefab);
+                albumObj.transform.parent = GameObject.Find("TutorialPanel").transform;
+                albumObj.transform.localPosition = new Vector3(0f, 0f, 0f);
+                albumObj.transform.localScale = new Vector3(1f, 1f, 1f);
                 PlayerPrefs.SetInt(SaveData.firstAlbumKey, 1);
                 PlayerPrefs.Save();
             }
@@ -128,51 +125,48 @@ public class MainProductionAdventure : MonoBehaviour
     private void CheckFirstUp()
     {
         // A missing key reads as 0, so a new save shows the help.
-        int firstUp = PlayerPrefs.GetInt(SaveData.firstTansakuKey);
-        if (firstUp == 0)
+        if (PlayerPrefs.GetInt(SaveData.firstTansakuKey) == 0)
         {
-            GameObject obj2 = (GameObject)UnityEngine.Object.Instantiate(this.hanNekoHelpPrefab);
-            GameObject obj3 = GameObject.Find("TutorialPanel");
-            obj2.transform.parent = obj3.transform;
-            obj2.transform.localPosition = new Vector3(0f, 0f, 0f);
-            obj2.transform.localScale = new Vector3(1f, 1f, 1f);
-            firstUp = 1;
-            PlayerPrefs.SetInt(SaveData.firstTansakuKey, firstUp);
+            GameObject helpObj = (GameObject)UnityEngine.Object.Instantiate(this.hanNekoHelpPrefab);
+            helpObj.transform.parent = GameObject.Find("TutorialPanel").transform;
+            helpObj.transform.localPosition = new Vector3(0f, 0f, 0f);
+            helpObj.transform.localScale = new Vector3(1f, 1f, 1f);
+            PlayerPrefs.SetInt(SaveData.firstTansakuKey, 1);
         }
     }
 
     private void ChangeBackButtonSprite()
     {
-        UISprite component = this.backButtonObj.GetComponent<UISprite>();
+        UISprite sprite = this.backButtonObj.GetComponent<UISprite>();
         if (MainStatus.mapBranchID != 0)
         {
-            component.spriteName = "common_btn_return";
+            sprite.spriteName = "common_btn_return";
         }
         else
         {
-            component.spriteName = "search_btn_map";
+            sprite.spriteName = "search_btn_map";
         }
     }
 
     private void ChangeBgSprite()
     {
-        UISprite component = this.backImgObj.GetComponent<UISprite>();
+        UISprite sprite = this.backImgObj.GetComponent<UISprite>();
         switch (MainStatus.mapBranchID)
         {
             case 0:
-                component.atlas = this.bgAtlasA;
+                sprite.atlas = this.bgAtlasA;
                 // The background tables are indexed from 0 while mapID starts at 1.
-                component.spriteName = MainStatus.mapBgvTextureNameA[MainStatus.mapID - 1];
+                sprite.spriteName = MainStatus.mapBgvTextureNameA[MainStatus.mapID - 1];
                 break;
 
             case 1:
-                component.atlas = this.bgAtlasB;
-                component.spriteName = MainStatus.mapBgvTextureNameB[MainStatus.mapID - 1];
+                sprite.atlas = this.bgAtlasB;
+                sprite.spriteName = MainStatus.mapBgvTextureNameB[MainStatus.mapID - 1];
                 break;
 
             case 2:
-                component.atlas = this.bgAtlasC;
-                component.spriteName = MainStatus.mapBgvTextureNameC[MainStatus.mapID - 1];
+                sprite.atlas = this.bgAtlasC;
+                sprite.spriteName = MainStatus.mapBgvTextureNameC[MainStatus.mapID - 1];
                 break;
         }
     }
@@ -376,31 +370,31 @@ public class MainProductionAdventure : MonoBehaviour
         }
         else
         {
-            float num = MainStatus.mapBranchAreaPos[MainStatus.mapID - 1, 0, 0];
-            float num2 = MainStatus.mapBranchAreaPos[MainStatus.mapID - 1, 0, 1];
-            float num3 = MainStatus.mapBranchAreaPos[MainStatus.mapID - 1, 0, 2];
-            float num4 = MainStatus.mapBranchAreaPos[MainStatus.mapID - 1, 0, 3];
+            float area1X = MainStatus.mapBranchAreaPos[MainStatus.mapID - 1, 0, 0];
+            float area1Y = MainStatus.mapBranchAreaPos[MainStatus.mapID - 1, 0, 1];
+            float area1Width = MainStatus.mapBranchAreaPos[MainStatus.mapID - 1, 0, 2];
+            float area1Height = MainStatus.mapBranchAreaPos[MainStatus.mapID - 1, 0, 3];
             // Zero width or height in the table means the map has no such branch. Areas only show
             // on branch 0.
-            if (((num3 != 0f) && (num4 != 0f)) && (MainStatus.mapBranchID == 0))
+            if (((area1Width != 0f) && (area1Height != 0f)) && (MainStatus.mapBranchID == 0))
             {
                 this.branchArea1.gameObject.SetActive(true);
-                this.branchArea1.localPosition = new Vector3(num, num2, this.branchArea1.localPosition.z);
-                this.branchArea1.localScale = new Vector3(num3, num4, this.branchArea1.localScale.z);
+                this.branchArea1.localPosition = new Vector3(area1X, area1Y, this.branchArea1.localPosition.z);
+                this.branchArea1.localScale = new Vector3(area1Width, area1Height, this.branchArea1.localScale.z);
             }
             else
             {
                 this.branchArea1.gameObject.SetActive(false);
             }
-            float num5 = MainStatus.mapBranchAreaPos[MainStatus.mapID - 1, 1, 0];
-            float num6 = MainStatus.mapBranchAreaPos[MainStatus.mapID - 1, 1, 1];
-            float num7 = MainStatus.mapBranchAreaPos[MainStatus.mapID - 1, 1, 2];
-            float num8 = MainStatus.mapBranchAreaPos[MainStatus.mapID - 1, 1, 3];
-            if (((num7 != 0f) && (num8 != 0f)) && (MainStatus.mapBranchID == 0))
+            float area2X = MainStatus.mapBranchAreaPos[MainStatus.mapID - 1, 1, 0];
+            float area2Y = MainStatus.mapBranchAreaPos[MainStatus.mapID - 1, 1, 1];
+            float area2Width = MainStatus.mapBranchAreaPos[MainStatus.mapID - 1, 1, 2];
+            float area2Height = MainStatus.mapBranchAreaPos[MainStatus.mapID - 1, 1, 3];
+            if (((area2Width != 0f) && (area2Height != 0f)) && (MainStatus.mapBranchID == 0))
             {
                 this.branchArea2.gameObject.SetActive(true);
-                this.branchArea2.localPosition = new Vector3(num5, num6, this.branchArea2.localPosition.z);
-                this.branchArea2.localScale = new Vector3(num7, num8, this.branchArea2.localScale.z);
+                this.branchArea2.localPosition = new Vector3(area2X, area2Y, this.branchArea2.localPosition.z);
+                this.branchArea2.localScale = new Vector3(area2Width, area2Height, this.branchArea2.localScale.z);
             }
             else
             {
