@@ -17,11 +17,9 @@ public class RandomSetAlpha : MonoBehaviour
 
 	void Start ()
 	{
-		int listnum = 0;
-		listnum = GameObjectList.Length;
 		// The list length is read once here, so resizing GameObjectList after Start is not picked
 		// up.
-		GOListNum = listnum;
+		GOListNum = GameObjectList.Length;
 	
 	}
 	
@@ -48,8 +46,8 @@ public class RandomSetAlpha : MonoBehaviour
 				if(GameObjectList[i]!=null)
 				{
 					// Assumes every non-null entry has a UISprite component.
-					UISprite hogesprite = GameObjectList[i].GetComponent<UISprite>();
-					hogesprite.alpha=AlphaNum;
+					UISprite sprite = GameObjectList[i].GetComponent<UISprite>();
+					sprite.alpha=AlphaNum;
 				}
 			}
 			Invoke("SetAlphaOrigin",backTime);
@@ -58,11 +56,7 @@ public class RandomSetAlpha : MonoBehaviour
 	
 	 float RandomFlag()
 	{
-		float tmpflag=0f;
-		
-		tmpflag = Random.value;
-		
-		return tmpflag;
+		return Random.value;
 	}
 	
 	void SetAlphaOrigin()
@@ -72,8 +66,8 @@ public class RandomSetAlpha : MonoBehaviour
 		
 			if(GameObjectList[i]!=null)
 			{
-				UISprite hogesprite = GameObjectList[i].GetComponent<UISprite>();
-				hogesprite.alpha=0.7f;
+				UISprite sprite = GameObjectList[i].GetComponent<UISprite>();
+				sprite.alpha=0.7f;
 			}
 		}
 	
