@@ -202,9 +202,9 @@ public class HanNekoControl : MonoBehaviour {
 		}
 
 		//猫ゲット数を記録
-		int _hsnCount = PlayerPrefs.GetInt(SaveData.hanNekoGetCountKey + nekoID);
-		_hsnCount += 1;
-		PlayerPrefs.SetInt(SaveData.hanNekoGetCountKey + nekoID, _hsnCount);
+		int _nekoCount = PlayerPrefs.GetInt(SaveData.hanNekoGetCountKey + nekoID);
+		_nekoCount += 1;
+		PlayerPrefs.SetInt(SaveData.hanNekoGetCountKey + nekoID, _nekoCount);
 		
 		//一定量獲得すると解放される猫の制御
 		CheckUnlock();

@@ -13,7 +13,7 @@ public class HintTextObjControl : MonoBehaviour {
 	private UISprite sprite;
 	private UILabel label;
 
-	private float opneCloseInterval = 0.25f;
+	private float openCloseInterval = 0.25f;
 	private float interval = 0.25f;
 
 	private bool closeOK = false;
@@ -54,10 +54,10 @@ public class HintTextObjControl : MonoBehaviour {
 				}
 				else
 				{
-					// With opneCloseInterval at 0.25, alpha rises by 4 per second and reaches 1 in
+					// With openCloseInterval at 0.25, alpha rises by 4 per second and reaches 1 in
 					// about a quarter second.
-					_color0.a += Time.deltaTime / opneCloseInterval;
-					_color1.a += Time.deltaTime / opneCloseInterval;
+					_color0.a += Time.deltaTime / openCloseInterval;
+					_color1.a += Time.deltaTime / openCloseInterval;
 					sprite.color = _color0;
 					label.color = _color1;
 				}
@@ -86,8 +86,8 @@ public class HintTextObjControl : MonoBehaviour {
 				}
 				else
 				{
-					_color2.a -= Time.deltaTime / opneCloseInterval;
-					_color3.a -= Time.deltaTime / opneCloseInterval;
+					_color2.a -= Time.deltaTime / openCloseInterval;
+					_color3.a -= Time.deltaTime / openCloseInterval;
 					sprite.color = _color2;
 					label.color = _color3;
 				}
