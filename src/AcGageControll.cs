@@ -157,7 +157,7 @@ public class AcGageControll : MonoBehaviour
 			break;
 		case EMODE_STATE.DEL_MODE:
 			// Because of the 0.01 floor in getNowParam, the drain ends once it reaches that floor.
-			if(getNowParam() <= ADJUSTMENT/100)
+			if(getNowParam() <= ADJUSTMENT/MAX_PARAM)
 			{
 				gageParam = 0;
 				eModeState = EMODE_STATE.MIN_MODE;
