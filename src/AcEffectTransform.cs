@@ -64,7 +64,6 @@ public class AcEffectTransform : MonoBehaviour
 			//経過時間を決める
 			float waitTime = Random.Range(0 ,StartTime);
 			
-			float startTime = waitTime;
 			//ブレの幅を決める
 			startValue = Random.Range(0f ,1f) - 0.5f;
 			
@@ -76,7 +75,7 @@ public class AcEffectTransform : MonoBehaviour
 			float endTime = waitTime + tmpEndTime;
 			
 			EffectManager.FadeStart(AcEffectControll.DURATION_TYPE.INCREASE
-									,startTime ,endTime ,IsLoop);
+									,waitTime ,endTime ,IsLoop);
 		}
 		else
 		{

@@ -54,15 +54,13 @@ public class AcEffectTransform2 : MonoBehaviour
 			//経過時間を決める
 			float waitTime = Random.Range(0 ,StartTime);
 			
-			float startTime = waitTime;
-	
 			//値の大きさが逆転しないように変更
 			float tmpEndTime = Random.Range(MinTime ,MaxTime);
 			
 			float endTime = waitTime + tmpEndTime;
 			
 			EffectManager.FadeStart(AcEffectControll2.DURATION_TYPE.INCREASE
-									,startTime ,endTime ,IsLoop);
+									,waitTime ,endTime ,IsLoop);
 		}
 		else
 		{
