@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The rules behind a catch (job 6) and the fukitu flag buttons (job 18).
+/// The rules behind a catch and the fukitu flag buttons.
 /// </summary>
 public class GameStateTests : EngineTest
 {

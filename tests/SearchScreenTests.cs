@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 1 to 9: the search screen as the start builds it, driven frame by frame.
+/// The search screen as the start builds it, driven frame by frame.
 /// </summary>
 public class SearchScreenTests : EngineTest
 {

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 10 to 17 and 19: the UI parts on stand-in objects, frames stepped.
+/// The UI parts on stand-in objects, frames stepped.
 /// </summary>
 public class UiPartsTests : EngineTest
 {
