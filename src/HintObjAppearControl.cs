@@ -62,12 +62,12 @@ public class HintObjAppearControl : MonoBehaviour {
 		MainStatus.hintConfirmList.Add((int)MainStatus.toshidenPosList[MainStatus.hintSerifIDList[getSerifID],0]);
 
 		//オブジェクトを生成
-		GameObject _hintObjRef = (GameObject)Resources.Load("Prefab/HintTextObj");
-		GameObject _hintObj = (GameObject)Instantiate(_hintObjRef);
-		_hintObj.transform.parent = hintTextObjSetObj;
-		_hintObj.transform.localPosition = new Vector3(0f,0f,0f);
-		_hintObj.transform.localScale = new Vector3(1f,1f,1f);
-		HintTextObjControl htoc = _hintObj.GetComponent<HintTextObjControl>();
+		GameObject _hintTextObjRef = (GameObject)Resources.Load("Prefab/HintTextObj");
+		GameObject _hintTextObj = (GameObject)Instantiate(_hintTextObjRef);
+		_hintTextObj.transform.parent = hintTextObjSetObj;
+		_hintTextObj.transform.localPosition = new Vector3(0f,0f,0f);
+		_hintTextObj.transform.localScale = new Vector3(1f,1f,1f);
+		HintTextObjControl htoc = _hintTextObj.GetComponent<HintTextObjControl>();
 		htoc.serifID = getSerifID;
 	}
 }
